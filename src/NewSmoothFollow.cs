@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The follow camera's target.
+/// </summary>
+public class NewSmoothFollow : MonoBehaviour
+{
+    public Transform target;
+}

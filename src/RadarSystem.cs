@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The radar, which the HUD switches on and off.
+/// </summary>
+public class RadarSystem : MonoBehaviour
+{
+}
