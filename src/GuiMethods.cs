@@ -88,6 +88,7 @@ public class GuiMethods : MonoBehaviour
     void Start()
     {
         AudioListener.pause = false;
+        Time.timeScale = 1;
         BBHeli = GameObject.Find("BBHelicopterApache");
         EscapeAllowed = true;
         visible = false;
@@ -353,7 +354,7 @@ public class GuiMethods : MonoBehaviour
         gameOverGroup.SetActive(false);
         pauseGroup.SetActive(false);
         ObjectiveText.SetActive(false);
-        LevelLoader = Application.LoadLevelAsync("DesertHeli 1");
+        LevelLoader = Application.LoadLevelAsync("DesertHeli 2(For Menu)");
     }
     void restart()
     {
@@ -372,7 +373,7 @@ public class GuiMethods : MonoBehaviour
         Loading.SetActive(true);
         MoreLevelsText.SetActive(false);
         LoadingText.SetActive(true);
-        LevelLoader = Application.LoadLevelAsync("DesertHeli 2(For Menu)");
+        LevelLoader = Application.LoadLevelAsync("DesertHeli 1");
     }
     /// <summary>
     /// Leaves the game frozen with audio paused and Escape disabled. From here, only the panel
