@@ -20,6 +20,7 @@ static class Scene
         Time.timeScale = 1;
         AudioListener.volume = 1;
         AudioListener.pause = false;
+        Application.quit = false;
         Program.Load(level);
         return (T)Program.script;
     }
