@@ -111,8 +111,6 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject;
-        public Transform transform => gameObject.transform;
-        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
