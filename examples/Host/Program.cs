@@ -65,7 +65,7 @@ public static class Program
     static void Build(string level)
     {
         script = (MonoBehaviour)new GameObject(level).AddComponent(level == Menu ? "GuiMethodsForMenu" : "GuiMethods");
-        foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        foreach (FieldInfo field in Fields())
         {
             if (field.FieldType == typeof(GameObject))
                 field.SetValue(script, new GameObject(field.Name));
@@ -105,6 +105,11 @@ public static class Program
         }
     }
 
+    /// <summary>
+    /// The public fields the scene's script declares itself, not those of MonoBehaviour.
+    /// </summary>
+    static FieldInfo[] Fields() => script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+
     static GameObject Get(string field) => (GameObject)script.GetType().GetField(field).GetValue(script);
 
     static void Hide(params string[] fields)
@@ -120,7 +125,7 @@ public static class Program
     public static string ScreenText()
     {
         string shown = "\nshown:", values = "";
-        foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        foreach (FieldInfo field in Fields())
         {
             object value = field.GetValue(script);
             if (value is GameObject shownObject && shownObject.activeInHierarchy)
