@@ -169,9 +169,9 @@ public class GuiMethods : MonoBehaviour
                 aim_new.SetActive(false);
                 // Next-wave enemies appear now. Their weapons are only enabled in startWave2, five
                 // seconds later.
-                foreach (GameObject Waves in wave2Enemies)
+                foreach (GameObject enemy in wave2Enemies)
                 {
-                    Waves.SetActive(true);
+                    enemy.SetActive(true);
 
                 }
                 allWidgets.SetActive(false);
@@ -305,9 +305,9 @@ public class GuiMethods : MonoBehaviour
     {
         // Creates a camera target 5 units above waveCameraMove. The follow camera tracks it for
         // the 3 s before startWave1 hands the camera to the helicopter.
-        GameObject a = Instantiate(camtargetjerkfree, new Vector3(waveCameraMove.transform.position.x, waveCameraMove.transform.position.y + 5, waveCameraMove.transform.position.z), waveCameraMove.transform.rotation) as GameObject;
+        GameObject cameraTarget = Instantiate(camtargetjerkfree, new Vector3(waveCameraMove.transform.position.x, waveCameraMove.transform.position.y + 5, waveCameraMove.transform.position.z), waveCameraMove.transform.rotation) as GameObject;
         Wave1.SetActive(false);
-        followCamera.GetComponent<NewSmoothFollow>().target = a.transform;
+        followCamera.GetComponent<NewSmoothFollow>().target = cameraTarget.transform;
         Invoke("startWave1", 3);
         BBHelicopterScript.lerpValue = 20;
         tapToStart.SetActive(false);
@@ -416,9 +416,9 @@ public class GuiMethods : MonoBehaviour
 
     void startWave2()
     {
-        foreach (GameObject Waves2 in wave2Enemies)
+        foreach (GameObject enemy in wave2Enemies)
         {
-            Waves2.GetComponentInChildren<enemyWeapon>().enabled = true;
+            enemy.GetComponentInChildren<enemyWeapon>().enabled = true;
 
         }
         Wave2.SetActive(false);
