@@ -185,7 +185,7 @@ public class GuiMethods : MonoBehaviour
             }
             else
             {
-                Invoke("shomissionComplete", 2f);
+                Invoke("showMissionComplete", 2f);
             }
         }
         // Escape toggles pause only while the helicopter is active. Mission complete and game over
@@ -379,7 +379,7 @@ public class GuiMethods : MonoBehaviour
     /// Leaves the game frozen with audio paused and Escape disabled. From here, only the panel
     /// buttons lead out.
     /// </summary>
-    void shomissionComplete()
+    void showMissionComplete()
     {
         EscapeAllowed = false;
         levelCompleteGroup.SetActive(true);
