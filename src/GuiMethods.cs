@@ -325,7 +325,7 @@ public class GuiMethods : MonoBehaviour
         pauseGroup.SetActive(false);
         allWidgets.SetActive(true);
         // The crosshair shows only when the cabin camera is inactive.
-        aim_new.SetActive(cabinCamera.activeSelf == true ? false:true);
+        aim_new.SetActive(cabinCamera.activeSelf == false);
         AdsManager.SharedObject().HideBanner();
 
         AdsManager.SharedObject().HideAdmobInterstitial();
