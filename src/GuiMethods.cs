@@ -147,9 +147,9 @@ public class GuiMethods : MonoBehaviour
         otherEnemies = GameObject.FindGameObjectsWithTag("Tents");
         otherEnemies2 = GameObject.FindGameObjectsWithTag("tankdestructible");
 
-        TankNumberLable.text = otherEnemies2.Length + string.Empty;
-        TentNumberLable.text = otherEnemies.Length + string.Empty;
-        TowerNumberLable.text = enemies.Length + string.Empty;
+        TankNumberLable.text = otherEnemies2.Length.ToString();
+        TentNumberLable.text = otherEnemies.Length.ToString();
+        TowerNumberLable.text = enemies.Length.ToString();
         // This branch runs on every frame in which all three tag counts are zero.
         if (enemies.Length == 0 && otherEnemies2.Length == 0 && otherEnemies.Length == 0) // All Enemies Finished
         {
